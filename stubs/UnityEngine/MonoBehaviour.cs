@@ -96,7 +96,8 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToArray())
             {
                 routine.wait -= Time.deltaTime;
-                if (routine.wait <= 0 && routines.Contains(routine))
+                // The margin absorbs float rounding of the summed frame steps.
+                if (routine.wait <= 0.0001f && routines.Contains(routine))
                     Step(routine);
             }
         }

@@ -1,0 +1,6 @@
+/*
+ * Params of the starter pack dialog.
+ */
+public class BuyStarterPackDialogParams : DialogParams
+{
+}

@@ -1,0 +1,12 @@
+/*
+ * The game's clock.
+ */
+using System;
+
+public static class DateTimeHelper
+{
+    public static DateTime GetTimeNow()
+    {
+        return DateTime.Now;
+    }
+}

@@ -1,0 +1,6 @@
+/*
+ * What a dialog is handed when it opens.
+ */
+public class DialogParams
+{
+}

@@ -1,0 +1,6 @@
+/*
+ * What a view is handed when it is shown.
+ */
+public class ViewParams
+{
+}
