@@ -89,7 +89,7 @@ public class Host
         {
             case "tap":
                 return Tap(words);
-            case "key":
+            case "key" when words.ElementAtOrDefault(1) == "escape":
                 Input.held.Add(KeyCode.Escape);
                 EngineLoop.Frame(Step);
                 Input.held.Clear();
