@@ -93,6 +93,7 @@ public class Host
                 Input.held.Add(KeyCode.Escape);
                 EngineLoop.Frame(Step);
                 Input.held.Clear();
+                EngineLoop.Frame(Step);
                 return "held escape for one frame";
             case "wait":
                 float seconds = float.Parse(words[1], CultureInfo.InvariantCulture);

@@ -422,7 +422,7 @@ public class MenuView : View {
     void Update()
     {
         // In Unity, the Android back button also reports as KeyCode.Escape.
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             DialogManager.Show(DialogIndex.ExitGameDialog);
         }

@@ -101,6 +101,16 @@ public class MenuTests
     public void EscapeOpensExitGameDialog()
     {
         Assert.Contains("dialogs [ExitGameDialog]", new Game().Run("key escape"));
+        // Held down over many frames, the key opens the dialog once: closed, it stays closed.
+        Game game = new Game();
+        game.Run("wait 0.1");
+        UnityEngine.Input.held.Add(UnityEngine.KeyCode.Escape);
+        try
+        {
+            Assert.Contains("dialogs [ExitGameDialog]", game.Run("wait 0.1"));
+            Assert.Contains("dialogs []", game.Run("tap Dialog OnClose", "wait 0.1"));
+        }
+        finally { UnityEngine.Input.held.Clear(); }
     }
 
     [Fact]

@@ -13,6 +13,8 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
                 if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                     behaviour.Frame();
+            Input.heldLastFrame.Clear();
+            Input.heldLastFrame.UnionWith(Input.held);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input: the host holds keys for a frame.
+// Stand-in for Unity's Input: the host holds keys; a key is down on the first frame it is held.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,9 +9,11 @@ namespace UnityEngine
     {
         public static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key)
+        internal static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
+
+        public static bool GetKeyDown(KeyCode key)
         {
-            return held.Contains(key);
+            return held.Contains(key) && !heldLastFrame.Contains(key);
         }
     }
 }
