@@ -110,7 +110,7 @@ public class Host
                 game.player = int.Parse(words[2]);
                 game.npc = int.Parse(words[3]);
                 if (game.gameMode == GameMode.VERSUS)
-                    game.ResetVernusMatch();
+                    game.ResetVersusMatch();
                 else
                     game.ResetNewMatch();
                 SingletonMono<InGameManager>.I.ChangeScene();

@@ -74,7 +74,7 @@ public class DataManager : SingletonMono<DataManager>
         SaveGameData();
     }
 
-    public void ViewRewaredAds()
+    public void ViewRewardedAds()
     {
         saveData.rewardVideoView++;
         SaveGameData();

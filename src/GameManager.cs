@@ -12,7 +12,7 @@ public class GameManager : SingletonMono<GameManager>
     public int player;
     public int npc;
     public bool isWin;
-    public bool isPrefectWin;
+    public bool isPerfectWin;
     public int totalBonus;
     public int zeniReward;
     public SceneIndex nextScene;
@@ -30,13 +30,13 @@ public class GameManager : SingletonMono<GameManager>
     public void ResetNewMatch()
     {
         isWin = false;
-        isPrefectWin = false;
+        isPerfectWin = false;
         totalBonus = 0;
         zeniReward = 0;
         nextScene = SceneIndex.BattleScene;
     }
 
-    public void ResetVernusMatch()
+    public void ResetVersusMatch()
     {
         ResetNewMatch();
     }

@@ -27,11 +27,11 @@ public class InGameManager : SingletonMono<InGameManager>
     }
 
     // The fight hands on its result here; the result screen shows it.
-    public void OnFightEnd(bool isWin, bool isPrefectWin, int zeni, int bonus)
+    public void OnFightEnd(bool isWin, bool isPerfectWin, int zeni, int bonus)
     {
         GameManager gameManager = SingletonMono<GameManager>.I;
         gameManager.isWin = isWin;
-        gameManager.isPrefectWin = isPrefectWin;
+        gameManager.isPerfectWin = isPerfectWin;
         gameManager.zeniReward = zeni;
         gameManager.totalBonus = bonus;
         ViewManager.SwitchView(ViewIndex.RewardView);

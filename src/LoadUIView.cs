@@ -1,12 +1,12 @@
 /*
- * The loading screen: StartoadView shows it and EndLoadView hides it, each then runs its callback.
+ * The loading screen: StartLoadView shows it and EndLoadView hides it, each then runs its callback.
  */
 using System;
 using UnityEngine;
 
 public class LoadUIView : MonoBehaviour
 {
-    public void StartoadView(Action callback)
+    public void StartLoadView(Action callback)
     {
         gameObject.SetActive(true);
         callback();

@@ -218,33 +218,33 @@ public class MenuView : View {
     public void OnStartGame()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        // The view switch runs inside the callback passed to StartoadView, so it happens after the
+        // The view switch runs inside the callback passed to StartLoadView, so it happens after the
         // loading view has started.
-        SingletonMono<GlobalGUI>.I.loadUIView.StartoadView(() => { ViewManager.SwitchView(ViewIndex.SelectModeView); });
+        SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView(() => { ViewManager.SwitchView(ViewIndex.SelectModeView); });
     }
 
     public void OnShop()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        SingletonMono<GlobalGUI>.I.loadUIView.StartoadView(() => { ViewManager.SwitchView(ViewIndex.ShopView); });
+        SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView(() => { ViewManager.SwitchView(ViewIndex.ShopView); });
     }
 
     public void OnHowToPlay()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        SingletonMono<GlobalGUI>.I.loadUIView.StartoadView(() => { ViewManager.SwitchView(ViewIndex.TutorialView); });
+        SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView(() => { ViewManager.SwitchView(ViewIndex.TutorialView); });
     }
 
     public void OnSetting()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        SingletonMono<GlobalGUI>.I.loadUIView.StartoadView(() => { ViewManager.SwitchView(ViewIndex.SettingView); });
+        SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView(() => { ViewManager.SwitchView(ViewIndex.SettingView); });
     }
 
     public void OnCasino()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        SingletonMono<GlobalGUI>.I.loadUIView.StartoadView(() => { ViewManager.SwitchView(ViewIndex.CasinoView); });
+        SingletonMono<GlobalGUI>.I.loadUIView.StartLoadView(() => { ViewManager.SwitchView(ViewIndex.CasinoView); });
     }
 
  
@@ -430,7 +430,7 @@ public class MenuView : View {
 
     public void ShowOfferWall()
     {
-        if (SingletonMono<AdsManager>.I.IsOfferWallAvaiable())
+        if (SingletonMono<AdsManager>.I.IsOfferWallAvailable())
         {
             // The offer wall callback receives the diamond amount. It shows the amount in a
             // message, adds it and saves immediately.
@@ -446,7 +446,7 @@ public class MenuView : View {
         }
         else
         {
-            // Shown when IsOfferWallAvaiable is false; the offer wall is not opened.
+            // Shown when IsOfferWallAvailable is false; the offer wall is not opened.
             MessageDialogParams param = new MessageDialogParams();
             param.msg = "Ads not available! Please come back later!";
             DialogManager.Show(DialogIndex.MessageDialog, param);

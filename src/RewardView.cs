@@ -64,7 +64,7 @@ public class RewardView : View
 
             LBL_TITLE.text = "YOU WIN";
             // A perfect win adds a fixed bonus of 5 Zeni; any other win adds none.
-            if(SingletonMono<GameManager>.I.isPrefectWin)
+            if(SingletonMono<GameManager>.I.isPerfectWin)
             {
                 bonus = 5;
             }
@@ -184,7 +184,7 @@ public class RewardView : View
         // The doubling offer appears only while fewer than 20 rewarded videos are recorded and a
         // video is available; otherwise the reward is added directly.
         if(SingletonMono<DataManager>.I.saveData.rewardVideoView < 20
-            && SingletonMono<AdsManager>.I.IsVideoAvaiable())
+            && SingletonMono<AdsManager>.I.IsVideoAvailable())
         {
             int totalAmount = reward + bonus;
             MessageWithOptionDialogParams param = new MessageWithOptionDialogParams();
@@ -206,7 +206,7 @@ public class RewardView : View
                     if(error == AdsManager.AdsVideoEndError.None)
                     {
                         numOfReward = 2;
-                        SingletonMono<DataManager>.I.ViewRewaredAds();
+                        SingletonMono<DataManager>.I.ViewRewardedAds();
                     }
                     
                     SingletonMono<DataManager>.I.AddZeni((reward + bonus) * numOfReward);
@@ -228,7 +228,7 @@ public class RewardView : View
 
     private void OnAdsRefresh(bool result)
     {
-        bool isVideoAvailable = SingletonMono<AdsManager>.I.IsVideoAvaiable();
+        bool isVideoAvailable = SingletonMono<AdsManager>.I.IsVideoAvailable();
         // A null material restores the image's default material, and the grayscale material marks
         // video revive as unavailable.
         BTN_REBORN.GetComponent<Button>().image.material = isVideoAvailable ? null : SingletonMono<GlobalGUI>.I.GrayscaleMaterial;
@@ -259,7 +259,7 @@ public class RewardView : View
         // The same limit of 20 recorded videos and the same availability check as OnClaim apply
         // here.
         if (SingletonMono<DataManager>.I.saveData.rewardVideoView >= 20
-            || !SingletonMono<AdsManager>.I.IsVideoAvaiable())
+            || !SingletonMono<AdsManager>.I.IsVideoAvailable())
         {
             MessageDialogParams param = new MessageDialogParams();
             param.msg = "Ads not available! Please come back later!";
@@ -274,7 +274,7 @@ public class RewardView : View
         {
             if(status == AdsManager.AdsVideoEndError.None)
             {
-                SingletonMono<DataManager>.I.ViewRewaredAds();
+                SingletonMono<DataManager>.I.ViewRewardedAds();
                 SingletonMono<DataManager>.I.UpdateDailyMission(4, 1);
                 SingletonMono<InGameManager>.I.Reborn();
             }
@@ -304,11 +304,11 @@ public class RewardView : View
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
 
-        // Versus matches reset through ResetVernusMatch, and every other mode through
+        // Versus matches reset through ResetVersusMatch, and every other mode through
         // ResetNewMatch. Both then reload through ChangeScene without ClearToMenu.
         if (SingletonMono<GameManager>.I.gameMode == GameMode.VERSUS)
         {
-            SingletonMono<GameManager>.I.ResetVernusMatch();
+            SingletonMono<GameManager>.I.ResetVersusMatch();
         }
         else
         {

@@ -26,7 +26,7 @@ public class AdsManager : MonoBehaviour
             callback(ready);
     }
 
-    public bool IsVideoAvaiable()
+    public bool IsVideoAvailable()
     {
         return videoReady;
     }
@@ -46,7 +46,7 @@ public class AdsManager : MonoBehaviour
         return interstitialReady;
     }
 
-    public bool IsOfferWallAvaiable()
+    public bool IsOfferWallAvailable()
     {
         return offerWallReady;
     }
