@@ -144,33 +144,25 @@ public class MenuView : View {
         switch (promoPack)
         {
             case "com.dragon.starterpack":
-
-                BuyStarterPackDialogParams param1 = new BuyStarterPackDialogParams();
-                DialogManager.Show(DialogIndex.BuyStarterPackDialog, param1);
+                DialogManager.Show(DialogIndex.BuyStarterPackDialog, new BuyStarterPackDialogParams());
                 break;
             case "com.dragon.fighter_pack.1":
-                DialogParams param2 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPack1Dialog, param2);
+                DialogManager.Show(DialogIndex.BuyFighterPack1Dialog, new DialogParams());
                 break;
             case "com.dragon.fighter_pack.2":
-                DialogParams param3 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPack2Dialog, param3);
+                DialogManager.Show(DialogIndex.BuyFighterPack2Dialog, new DialogParams());
                 break;
             case "com.dragon.fighter_pack.3":
-                DialogParams param4 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPack3Dialog, param4);
+                DialogManager.Show(DialogIndex.BuyFighterPack3Dialog, new DialogParams());
                 break;
             case "com.dragon.fighter_pack.4":
-                DialogParams param5 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPack4Dialog, param5);
+                DialogManager.Show(DialogIndex.BuyFighterPack4Dialog, new DialogParams());
                 break;
             case "com.dragon.fighter_pack.50":
-                DialogParams param6 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPack50Dialog, param6);
+                DialogManager.Show(DialogIndex.BuyFighterPack50Dialog, new DialogParams());
                 break;
             case "com.dragon.fighter_pack.all":
-                DialogParams param7 = new DialogParams();
-                DialogManager.Show(DialogIndex.BuyFighterPackAllDialog, param7);
+                DialogManager.Show(DialogIndex.BuyFighterPackAllDialog, new DialogParams());
                 break;
         }
     }
@@ -178,8 +170,7 @@ public class MenuView : View {
     IEnumerator CRShowStarterPack()
     {
         yield return new WaitForSeconds(1f);
-        BuyStarterPackDialogParams param = new BuyStarterPackDialogParams();
-        DialogManager.Show(DialogIndex.BuyStarterPackDialog, param);
+        DialogManager.Show(DialogIndex.BuyStarterPackDialog, new BuyStarterPackDialogParams());
     }
 
     IEnumerator CRShowComboPack1()
@@ -252,8 +243,7 @@ public class MenuView : View {
     public void OnStarterPack()
     {
         SingletonMono<AudioManager>.I.PlaySound(MenuSoundIndex.CLICK);
-        BuyStarterPackDialogParams param = new BuyStarterPackDialogParams();
-        DialogManager.Show(DialogIndex.BuyStarterPackDialog, param);
+        DialogManager.Show(DialogIndex.BuyStarterPackDialog, new BuyStarterPackDialogParams());
     }
 
     public void OnFighterPack(int index)
@@ -267,7 +257,7 @@ public class MenuView : View {
 
         // Any other index is added to BuyFighterPack1Dialog as an enum offset, so index 0 opens
         // that dialog itself.
-        DialogManager.Show((DialogIndex)(DialogIndex.BuyFighterPack1Dialog + index));
+        DialogManager.Show(DialogIndex.BuyFighterPack1Dialog + index);
     }
 
     public void OnDailyMission()

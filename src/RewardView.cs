@@ -219,8 +219,7 @@ public class RewardView : View
         }
         else
         {
-            int totalAmount = reward + bonus;
-            SingletonMono<DataManager>.I.AddZeni(totalAmount);
+            SingletonMono<DataManager>.I.AddZeni(reward + bonus);
             SingletonMono<GameManager>.I.ClearToMenu();
             SingletonMono<InGameManager>.I.ChangeScene();
         }
